@@ -38,7 +38,7 @@ namespace SOLTETEC.LinkedIn.BusinessServices.Implementations
         private static WebhookResponse Respond( HttpStatusCode statusCode, WebhookRequest webhookRequest )
         {
             return webhookRequest == null
-                ? new WebhookResponse { StatusCode = HttpStatusCode.NotFound, Content = "{}" }
+                ? new WebhookResponse { StatusCode = HttpStatusCode.NotFound }
                 : new WebhookResponse { StatusCode = statusCode, Content = JsonConvert.SerializeObject( webhookRequest ) };
         }
     }

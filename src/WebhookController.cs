@@ -101,7 +101,7 @@ namespace LinkedIn.Webhook.Api.Controllers
 
             var response = _webhookApiService.Get( applicationId, accountId, connectionReference );
 
-            return StatusCode( (int) response.StatusCode, JObject.Parse(response.Content) );
+            return StatusCode( (int) response.StatusCode, response.Content?.StartsWith( '{' ) == true ? JObject.Parse( response.Content ) : response.Content );
         }
 
     }
