@@ -25,7 +25,7 @@ namespace LinkedIn.Webhook.Api.Controllers
         [HttpPost( "Account/{accountId}", Name = "PostWebHook" )]
         public IActionResult Post(
             [FromRoute, Required] string accountId,
-            [FromBody, Required] WebhookRequest webhookRequest)
+            [FromBody, Required] WebhookRequest webhookRequest )
         {
             if ( !ValidateInput( webhookRequest ) )
             {
@@ -69,7 +69,6 @@ namespace LinkedIn.Webhook.Api.Controllers
             [FromRoute, Required] string accountId,
             [FromRoute, Required] Guid connectionReference,
             [FromQuery] string applicationId )
-
         {
             if ( string.IsNullOrWhiteSpace( applicationId ) )
             {
